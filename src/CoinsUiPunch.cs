@@ -17,7 +17,7 @@ public class CoinsUiPunch : MonoBehaviour {
         }
      
     }
-    void OnDiasble()
+    void OnDisable()
     {
         AceEvents.AceActionCall -= AceActionCall;
         Debug.Log("Coin punch is destroyed");

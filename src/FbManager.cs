@@ -131,10 +131,10 @@ public class FbManager : MonoBehaviour {
 
 	public void checkLocks()
 	{
-		// count indexes levelNames, so levelNames needs at least count + 2 entries or the lookup
-		// below goes out of range.
+		// count is the number of unlocked levels, so levelNames[count] is the first locked one: its
+		// key is set and its button refreshed, which counts it. levelNames needs count + 1 entries.
 		PlayerPrefs.SetInt (levelNames [count],1);
-		GameObject.Find (levelNames [count+1]).GetComponent<LevelUnlocker> ().OnEnable ();
+		GameObject.Find (levelNames [count]).GetComponent<LevelUnlocker> ().OnEnable ();
 	}
 	void Update()
 	{

@@ -79,7 +79,7 @@ public class HealthController : MonoBehaviour
                     AceEvents.OnEnemyDestroyed(null, null);
             }
 
-            Ace_InGameUiController.BulletHitCount = 0;
+            Sybefen_InGameUiController.BulletHitCount = 0;
         }
     }
 

@@ -24,7 +24,7 @@ public class PlayerControl : MonoBehaviour
 
     Camera playerCam;
     bool IsPlayerInDanger;
-    float PlayerisOutOfMission;
+    float PlayerisOutOfMission = 10;
     public Vector4 worldsLimits;
     public CharacterController controller;
 
