@@ -28,7 +28,7 @@ public class RayGun : MonoBehaviour {
     }
     else
     {
-       _Bullet.FireBullet(Gun.forward*100);
+       _Bullet.FireBullet(Gun.position + Gun.forward*100);
     }
 
 
