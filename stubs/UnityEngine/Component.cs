@@ -70,9 +70,7 @@ namespace UnityEngine
     {
         internal bool m_awoken, m_live, m_started; // Awake done; OnEnable in force; Start done
 
-        public void Invoke(string methodName, float time) => Life.AddInvoke(this, methodName, time, -1f);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Life.AddInvoke(this, methodName, time, repeatRate);
+        public void Invoke(string methodName, float time) => Life.AddInvoke(this, methodName, time);
 
         public void CancelInvoke() => Life.invokes.RemoveAll(i => ReferenceEquals(i.mb, this));
 
@@ -91,10 +89,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(IEnumerator routine) => Life.coroutines.ForEach(c => c.done |= ReferenceEquals(c.owner, this) && c.routine == routine);
-
-        public void StopAllCoroutines() => Life.StopCoroutines(this);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction

@@ -1,6 +1,6 @@
 // Part of a plain stand-in of the Unity engine (which does not run here and is not rebuilt), with
 // only what the game's scripts call. The pointer handler interfaces and their event data; the host
-// sends pointer events with EngineHost.PointerDown, Drag, PointerUp and Click.
+// sends pointer events with EngineHost.PointerDown, Drag and PointerUp.
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
@@ -22,24 +22,9 @@ namespace UnityEngine.EventSystems
         void OnPointerUp(PointerEventData eventData);
     }
 
-    public interface IPointerClickHandler : IEventSystemHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
-
-    public interface IBeginDragHandler : IEventSystemHandler
-    {
-        void OnBeginDrag(PointerEventData eventData);
-    }
-
     public interface IDragHandler : IEventSystemHandler
     {
         void OnDrag(PointerEventData eventData);
-    }
-
-    public interface IEndDragHandler : IEventSystemHandler
-    {
-        void OnEndDrag(PointerEventData eventData);
     }
 
     // current is the last EventSystem enabled (null when there is none).
@@ -65,13 +50,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton
-        {
-            Left = 0,
-            Right = 1,
-            Middle = 2
-        }
-
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {
         }
@@ -79,11 +57,5 @@ namespace UnityEngine.EventSystems
         public Vector2 position { get; set; }
 
         public Vector2 pressPosition { get; set; }
-
-        public Vector2 delta { get; set; }
-
-        public InputButton button { get; set; }
-
-        public bool dragging { get; set; }
     }
 }

@@ -17,25 +17,17 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>(), s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
         static readonly List<KeyCode> s_press = new List<KeyCode>(), s_release = new List<KeyCode>();
         internal static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
 
-        public static Vector3 mousePosition { get; internal set; }
-
         public static Vector3 acceleration { get; internal set; }
-
-        public static bool GetKey(KeyCode key) => s_held.Contains(key);
 
         public static bool GetKeyDown(KeyCode key) => s_down.Contains(key);
 
         public static bool GetKeyUp(KeyCode key) => s_up.Contains(key);
 
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
 
         public static float GetAxis(string axisName) => s_axes.TryGetValue(axisName, out float v) ? v : 0f;
 
@@ -48,13 +40,11 @@ namespace UnityEngine
             s_up.Clear();
             foreach (KeyCode k in s_release)
             {
-                s_held.Remove(k);
                 s_up.Add(k);
             }
             s_release.Clear();
             foreach (KeyCode k in s_press)
             {
-                s_held.Add(k);
                 s_down.Add(k);
                 s_release.Add(k);
             }
@@ -63,13 +53,12 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_held.Clear();
             s_down.Clear();
             s_up.Clear();
             s_press.Clear();
             s_release.Clear();
             s_axes.Clear();
-            mousePosition = acceleration = Vector3.zero;
+            acceleration = Vector3.zero;
         }
     }
 }

@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public virtual string name { get => m_name; set => m_name = value; }
 
-        public int GetInstanceID() => m_id;
-
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
@@ -39,8 +37,6 @@ namespace UnityEngine
 
         // Destruction happens at the end of the frame (or after t seconds of scaled time).
         public static void Destroy(Object obj, float t = 0f) => Life.QueueDestroy(obj, t);
-
-        public static void DestroyImmediate(Object obj) => Life.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {

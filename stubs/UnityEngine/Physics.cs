@@ -3,7 +3,6 @@
 // Raycast and OverlapSphere test the world bounds of the enabled colliders of active objects; a
 // Rigidbody moves by its velocity each fixed step (no gravity).
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -45,19 +44,11 @@ namespace UnityEngine
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public const int AllLayers = ~0;
-        static readonly HashSet<(int, int)> s_ignored = new HashSet<(int, int)>();
 
-        // Recorded only (no contacts are computed here).
+        // Does nothing (no contacts are computed here).
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
         {
-            var key = (Math.Min(layer1, layer2), Math.Max(layer1, layer2));
-            if (ignore)
-                s_ignored.Add(key);
-            else
-                s_ignored.Remove(key);
         }
-
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => s_ignored.Contains((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
@@ -105,8 +96,6 @@ namespace UnityEngine
             foreach (Rigidbody rb in Life.objects.Where(g => g.Live).SelectMany(g => g.GetComponents<Rigidbody>()).ToArray())
                 rb.Step(dt);
         }
-
-        internal static void Reset() => s_ignored.Clear();
     }
 
     public struct RaycastHit
@@ -174,13 +163,11 @@ namespace UnityEngine
         internal override Vector3 LocalSize => Vector3.one * (2f * radius);
     }
 
-    // Move moves the transform by the motion; nothing is ever touched, so it is never grounded.
+    // Move moves the transform by the motion; nothing is ever touched.
     public class CharacterController : Collider
     {
         public Vector3 center;
         public float radius = 0.5f, height = 2f;
-
-        public bool isGrounded => false;
 
         internal override Vector3 LocalCenter => center;
 
@@ -209,8 +196,6 @@ namespace UnityEngine
             velocity += mode == ForceMode.Force ? force * (dt / mass) : mode == ForceMode.Acceleration ? force * dt
                 : mode == ForceMode.Impulse ? force / mass : force;
         }
-
-        public void MovePosition(Vector3 position) => transform.position = position;
 
         public void MoveRotation(Quaternion rot) => transform.rotation = rot;
 
@@ -258,8 +243,6 @@ namespace UnityEngine
         public Transform transform => gameObject?.transform;
 
         public Rigidbody rigidbody => collider?.attachedRigidbody;
-
-        public int contactCount => contacts.Length;
     }
 
     public class ControllerColliderHit

@@ -22,8 +22,6 @@ namespace UnityEngine
 
         public static int height { get; private set; } = 720;
 
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
-
         public static Resolution[] resolutions => new[]
         {
             new Resolution { width = 800, height = 480, refreshRate = 60 },
@@ -76,19 +74,13 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => s_values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 
-        public static float GetFloat(string key, float defaultValue = 0f) => s_values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-
         public static string GetString(string key, string defaultValue = "") => s_values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 
         public static void SetInt(string key, int value) => s_values[key] = value;
 
-        public static void SetFloat(string key, float value) => s_values[key] = value;
-
         public static void SetString(string key, string value) => s_values[key] = value;
 
         public static bool HasKey(string key) => s_values.ContainsKey(key);
-
-        public static void DeleteKey(string key) => s_values.Remove(key);
 
         public static void DeleteAll() => s_values.Clear();
 
@@ -109,8 +101,6 @@ namespace UnityEngine
     {
         public static void Log(object message, Object context = null) => Write("", message);
 
-        public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
-
         public static void LogWarning(object message, Object context = null) => Write("Warning: ", message);
 
         public static void LogError(object message, Object context = null)
@@ -119,13 +109,7 @@ namespace UnityEngine
             Write("Error: ", message);
         }
 
-        public static void LogException(Exception exception, Object context = null) => LogError(exception);
-
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true)
         {
         }
 
@@ -145,10 +129,6 @@ namespace UnityEngine
         }
 
         public static void DrawWireSphere(Vector3 center, float radius)
-        {
-        }
-
-        public static void DrawSphere(Vector3 center, float radius)
         {
         }
     }

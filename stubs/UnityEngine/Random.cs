@@ -8,8 +8,6 @@ namespace UnityEngine
     {
         private static System.Random rng = new System.Random();
 
-        public static void InitState(int seed) => rng = new System.Random(seed);
-
         // 0..1, both ends included.
         public static float value => (float)(rng.Next() / (double)(int.MaxValue - 1));
 
@@ -18,20 +16,5 @@ namespace UnityEngine
 
         // min included, max excluded; min when max <= min.
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 p = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                    if (p.sqrMagnitude <= 1f)
-                    {
-                        return p;
-                    }
-                }
-            }
-        }
     }
 }

@@ -1,6 +1,6 @@
 // Part of a plain stand-in of the Unity engine (which does not run here and is not rebuilt), with
 // only what the game's scripts call. Nothing is drawn or heard: Camera (with a true perspective
-// ScreenPointToRay), Renderer, ParticleSystem (counts only), AudioSource (play state only).
+// ScreenPointToRay), Renderer, ParticleSystem and AudioSource (play state only).
 using System;
 using System.Linq;
 
@@ -51,25 +51,15 @@ namespace UnityEngine
         }
     }
 
-    // Emit only counts particles; the deprecated direct start properties are plain values.
+    // Emit does nothing; the deprecated direct start properties are plain values.
     public class ParticleSystem : Component
     {
         public float startSize = 1f, gravityModifier;
         public Color startColor = Color.white;
-        [NonSerialized] int m_count;
-        [NonSerialized] bool m_playing;
 
-        public int particleCount => m_count;
-
-        public bool isPlaying => m_playing;
-
-        public void Emit(int count) => m_count += count;
-
-        public void Play(bool withChildren = true) => m_playing = true;
-
-        public void Stop(bool withChildren = true) => m_playing = false;
-
-        public void Clear(bool withChildren = true) => m_count = 0;
+        public void Emit(int count)
+        {
+        }
     }
 
     // Play sets isPlaying and Stop clears it (no sound ends by itself); a disabled source does not play.

@@ -8,14 +8,6 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
 
         public int buildIndex { get; internal set; }
-
-        public bool IsValid() => buildIndex >= 0;
-    }
-
-    public enum LoadSceneMode
-    {
-        Single = 0,
-        Additive = 1
     }
 
     public static class SceneManager
@@ -26,8 +18,6 @@ namespace UnityEngine.SceneManagement
             name = Life.activeScene >= 0 ? Life.scenes[Life.activeScene].name : "",
             buildIndex = Life.activeScene
         };
-
-        public static int sceneCountInBuildSettings => Life.scenes.Count;
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => Life.QueueLoad(sceneBuildIndex);
 

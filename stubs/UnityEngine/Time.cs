@@ -5,17 +5,13 @@ namespace UnityEngine
     public static class Time
     {
         internal static double s_time, s_level, s_unscaled, s_fixedAcc;
-        internal static float s_delta, s_unscaledDelta;
+        internal static float s_delta;
 
         public static float time => (float)s_time;
 
         public static float timeSinceLevelLoad => (float)s_level;
 
-        public static float unscaledTime => (float)s_unscaled;
-
         public static float deltaTime => s_delta;
-
-        public static float unscaledDeltaTime => s_unscaledDelta;
 
         public static float timeScale { get; set; } = 1f;
 
@@ -26,7 +22,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_time = s_level = s_unscaled = s_fixedAcc = 0;
-            s_delta = s_unscaledDelta = 0f;
+            s_delta = 0f;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
             frameCount = 0;

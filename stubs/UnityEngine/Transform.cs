@@ -53,10 +53,6 @@ namespace UnityEngine
 
         public Transform root => m_parent == null ? this : m_parent.root;
 
-        public int childCount => m_children.Count;
-
-        public Transform GetChild(int index) => m_children[index];
-
         // Finds a child by name, or by a path of names separated by '/'.
         public Transform Find(string name)
         {
@@ -154,10 +150,6 @@ namespace UnityEngine
             return new Vector3(Div(v.x, m_scale.x), Div(v.y, m_scale.y), Div(v.z, m_scale.z));
         }
 
-        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-
-        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
-
         public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
 
         static float Div(float a, float b) => b == 0f ? 0f : a / b;
@@ -200,8 +192,6 @@ namespace UnityEngine
             get => new Vector2(m_pos.x, m_pos.y);
             set => m_pos = new Vector3(value.x, value.y, m_pos.z);
         }
-
-        public Vector3 anchoredPosition3D { get => m_pos; set => m_pos = value; }
 
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
 

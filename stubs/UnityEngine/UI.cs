@@ -1,9 +1,8 @@
 // Part of a plain stand-in of the Unity engine (which does not run here and is not rebuilt), with
-// only what the game's scripts call. UI components hold their values (nothing is drawn); UnityEvent;
+// only what the game's scripts call. UI components hold their values (nothing is drawn);
 // the displayed alpha that CrossFadeAlpha moves is read with graphic.canvasRenderer.GetAlpha().
 using System;
 using System.Collections.Generic;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -18,31 +17,6 @@ namespace UnityEngine
         }
 
         public float GetAlpha() => m_graphic.Alpha();
-
-        public void SetAlpha(float alpha) => m_graphic.CrossFadeAlpha(alpha, 0f, false);
-    }
-}
-
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-
-    [Serializable]
-    public class UnityEvent
-    {
-        [NonSerialized] readonly List<UnityAction> m_calls = new List<UnityAction>(); // runtime listeners are not copied
-
-        public void AddListener(UnityAction call) => m_calls.Add(call);
-
-        public void RemoveListener(UnityAction call) => m_calls.Remove(call);
-
-        public void RemoveAllListeners() => m_calls.Clear();
-
-        public void Invoke()
-        {
-            foreach (UnityAction call in m_calls.ToArray())
-                call();
-        }
     }
 }
 
@@ -56,7 +30,6 @@ namespace UnityEngine.UI
         double m_start;
         bool m_unscaled;
         [NonSerialized] CanvasRenderer m_renderer;
-        public bool raycastTarget = true;
 
         public virtual Color color { get => m_color; set => m_color = value; }
 
@@ -88,15 +61,12 @@ namespace UnityEngine.UI
 
     public class Text : MaskableGraphic
     {
-        public int fontSize = 14;
-
         public virtual string text { get; set; } = "";
     }
 
     public class Image : MaskableGraphic
     {
         float m_fill = 1f;
-        public Sprite sprite;
 
         // Clamped to 0..1, as Unity does.
         public float fillAmount { get => m_fill; set => m_fill = Mathf.Clamp01(value); }
@@ -104,23 +74,10 @@ namespace UnityEngine.UI
 
     public class Selectable : UIBehaviour
     {
-        public bool interactable = true;
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && interactable)
-                onClick.Invoke();
-        }
-
-        [Serializable]
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
     }
 
     // value is kept within minValue..maxValue (0..1 by default).
@@ -144,15 +101,8 @@ namespace UnityEngine.UI
 
     public struct UIVertex
     {
-        public Vector3 position, normal;
-        public Vector4 uv0;
+        public Vector3 position;
         public Color32 color;
-
-        public static readonly UIVertex simpleVert = new UIVertex
-        {
-            normal = Vector3.back,
-            color = new Color32(255, 255, 255, 255)
-        };
     }
 
     // Vertices and triangle indices of a UI mesh.
@@ -160,8 +110,6 @@ namespace UnityEngine.UI
     {
         readonly List<UIVertex> m_verts = new List<UIVertex>();
         readonly List<int> m_indices = new List<int>();
-
-        public int currentVertCount => m_verts.Count;
 
         public void Clear()
         {

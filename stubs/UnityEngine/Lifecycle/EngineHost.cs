@@ -23,7 +23,6 @@ namespace UnityEngine
             QualitySettings.Reset();
             Application.targetFrameRate = -1;
             PlayerPrefs.DeleteAll();
-            Physics.Reset();
             OpenedUrls.Clear();
             QuitCalled = false;
             Errors.Clear();
@@ -59,8 +58,7 @@ namespace UnityEngine
         // and it survives scene loads; Instantiate makes a live scene copy. Create the root with
         // NewPrefab and the children with NewPrefabChild (or new GameObject + SetParent under it)
         // before adding their components, since outside a scene build a component added to an active
-        // scene object wakes at once. MakePrefab turns an existing hierarchy into an asset: it leaves
-        // the scene (OnDisable on what was enabled there) and is never called again.
+        // scene object wakes at once.
         public static GameObject NewPrefab(string name) => new GameObject(name) { m_asset = true };
 
         public static GameObject NewPrefabChild(GameObject parent, string name)
@@ -70,16 +68,7 @@ namespace UnityEngine
             return g;
         }
 
-        public static GameObject MakePrefab(GameObject go)
-        {
-            bool was = go.Live;
-            go.transform.AttachRaw(null);
-            go.m_asset = true;
-            Life.LiveChanged(go, was);
-            return go;
-        }
-
-        // The key goes down on the next frame (GetKeyDown and GetKey true) and up on the one after (GetKeyUp).
+        // The key goes down on the next frame (GetKeyDown true) and up on the one after (GetKeyUp).
         public static void PressKey(KeyCode key) => Input.Press(key);
 
         // PressKey for KeyCode.Mouse0, which is mouse button 0.
@@ -88,8 +77,6 @@ namespace UnityEngine
         public static void SetAxis(string name, float value) => Input.s_axes[name] = value;
 
         public static void SetTilt(Vector3 acceleration) => Input.acceleration = acceleration;
-
-        public static void SetMousePosition(Vector3 p) => Input.mousePosition = p;
 
         public static void SetScreen(int width, int height) => Screen.Set(width, height);
 
@@ -113,36 +100,17 @@ namespace UnityEngine
             Life.Pointer<IPointerDownHandler>(go, h => h.OnPointerDown(data));
         }
 
-        // The first drag after a press also sends OnBeginDrag.
         public static void Drag(GameObject go, Vector2 position)
         {
             PointerEventData data = Life.Press(go, position);
-            if (!data.dragging)
-            {
-                data.dragging = true;
-                Life.Pointer<IBeginDragHandler>(go, h => h.OnBeginDrag(data));
-            }
             Life.Pointer<IDragHandler>(go, h => h.OnDrag(data));
         }
 
-        // Also sends OnEndDrag after a drag.
         public static void PointerUp(GameObject go, Vector2 position)
         {
             PointerEventData data = Life.Press(go, position);
             Life.presses.Remove(go);
             Life.Pointer<IPointerUpHandler>(go, h => h.OnPointerUp(data));
-            if (data.dragging)
-            {
-                data.dragging = false;
-                Life.Pointer<IEndDragHandler>(go, h => h.OnEndDrag(data));
-            }
-        }
-
-        // OnPointerClick only (a Button's onClick), without down and up.
-        public static void Click(GameObject go)
-        {
-            var data = new PointerEventData(EventSystem.current);
-            Life.Pointer<IPointerClickHandler>(go, h => h.OnPointerClick(data));
         }
 
         // OnCollisionEnter on both sides (each with the other's collider), to every behaviour of an

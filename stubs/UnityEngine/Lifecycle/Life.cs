@@ -16,7 +16,6 @@ namespace UnityEngine
         internal MonoBehaviour mb;
         internal string name;
         internal double due;
-        internal float rate;
     }
 
     internal static class Life
@@ -233,12 +232,12 @@ namespace UnityEngine
                 Message(mb, name);
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string name, float delay, float rate)
+        internal static void AddInvoke(MonoBehaviour mb, string name, float delay)
         {
             if (NoArg(mb.GetType(), name) == null)
                 Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + name + " couldn't be called.");
             else
-                invokes.Add(new Inv { mb = mb, name = name, due = Time.s_time + delay, rate = rate });
+                invokes.Add(new Inv { mb = mb, name = name, due = Time.s_time + delay });
         }
 
         // Invokes run while their object is inactive too; they end with it.
@@ -246,10 +245,7 @@ namespace UnityEngine
         {
             foreach (Inv i in invokes.Where(i => i.due <= Time.s_time + Eps).OrderBy(i => i.due).ToArray().Where(invokes.Contains))
             {
-                if (i.rate > 0f)
-                    i.due += i.rate;
-                else
-                    invokes.Remove(i);
+                invokes.Remove(i);
                 Message(i.mb, i.name);
             }
         }
@@ -467,7 +463,6 @@ namespace UnityEngine
             Input.NextFrame();
             Time.frameCount++;
             float delta = Time.s_delta = dt * Time.timeScale, step = Time.fixedDeltaTime;
-            Time.s_unscaledDelta = dt;
             Time.s_time += delta;
             Time.s_level += delta;
             Time.s_unscaled += dt;
@@ -501,7 +496,6 @@ namespace UnityEngine
         {
             if (!presses.TryGetValue(go, out PointerEventData data))
                 presses[go] = data = new PointerEventData(EventSystem.current) { position = position, pressPosition = position };
-            data.delta = position - data.position;
             data.position = position;
             return data;
         }
