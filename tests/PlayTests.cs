@@ -404,6 +404,30 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void ATankSettlesItsWaypointsThenFreezesAndDropsTheirBodiesWhenItStartsMoving()
+    {
+        GameObject tank = Make("tank_1");
+        tank.SetActive(false);
+        tank.transform.position = new Vector3(0, 4, 0);
+        Rigidbody body = tank.AddComponent<Rigidbody>();
+        GameObject route = Make("Route");
+        EnemyMover mover = tank.AddComponent<EnemyMover>();
+        mover.nearDistance = 2;
+        mover.wayPoints = new[] { Make("A", route).transform };
+        tank.SetActive(true);
+        EngineHost.Frame();
+        Assert.True(body.useGravity);
+        Assert.Equal(7, route.transform.position.y);
+        Assert.Equal(2, mover.wayPoints[0].gameObject.layer);
+        Assert.NotNull(mover.wayPoints[0].GetComponent<Rigidbody>());
+        EngineHost.Run(2.1f);
+        Assert.Equal(RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePosition, body.constraints);
+        EngineHost.Run(3);
+        Assert.Null(mover.wayPoints[0].GetComponent<Collider>());
+        Assert.Null(mover.wayPoints[0].GetComponent<Rigidbody>());
+    }
+
+    [Fact]
     public void GunControllerFiresPooledBulletsAndHomingMissilesAtThePlayer()
     {
         GameObject player = Solid("Player", new Vector3(30, 0, 40));
@@ -492,6 +516,21 @@ public class PlayTests : GameTest
         Assert.InRange(Vector3.Angle(bullet.transform.forward, new Vector3(0, 0, 29.5f) - gun.Gun.position), 0, 0.1f);
         EngineHost.Run(1);
         Assert.Equal(2, Object.FindObjectsOfType<playerBullet>().Length);
+    }
+
+    [Fact]
+    public void RayGunFiresStraightAheadOfTheGunWhenNothingIsUnderTheCrosshair()
+    {
+        Make("Main Camera").AddComponent<Camera>().gameObject.tag = "MainCamera";
+        GameObject prefab = EngineHost.NewPrefab("playerBullet");
+        RayGun gun = Make("Player").AddComponent<RayGun>();
+        gun.Bullet = prefab.AddComponent<playerBullet>();
+        gun.Gun = Make("Gun", gun.gameObject).transform;
+        gun.Gun.position = new Vector3(500, 0, 500);
+        gun.Gun.rotation = Quaternion.Euler(0, 90, 0);
+        EngineHost.Run(1.1f);
+        playerBullet bullet = Assert.Single(Object.FindObjectsOfType<playerBullet>());
+        Assert.InRange(Vector3.Angle(bullet.transform.forward, Vector3.right), 0, 0.1f);
     }
 
     [Fact]
