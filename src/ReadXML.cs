@@ -11,11 +11,9 @@ public class ReadXML : MonoBehaviour
     public static string crossPromoLink;
     public static string rateme_id;
 
-    public string settingsFile = "Settings";
-
     void Awake()
     {
-        XElement settings = XDocument.Parse(Resources.Load<TextAsset>(settingsFile).text).Root;
+        XElement settings = XDocument.Parse(Resources.Load<TextAsset>("Settings").text).Root;
         isAddSkip = (bool)settings.Element("isAddSkip");
         crossPromoLink = (string)settings.Element("crossPromoLink");
         rateme_id = (string)settings.Element("rateme_id");
