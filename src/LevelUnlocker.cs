@@ -24,7 +24,7 @@ public class LevelUnlocker : MonoBehaviour {
         // A missing key reads as 0, so a level stays locked until its key holds exactly 1.
         if (PlayerPrefs.GetInt(levelName,0)==1)
         {
-			// Runs on every enable, so the same level is counted again each time.
+			// Counted while enabled; OnDisable takes it back, so count stays the number of unlocked levels.
 			FbManager.count++;
             thisButton.enabled = true;
             buttonLock.gameObject.SetActive(false);
@@ -38,5 +38,11 @@ public class LevelUnlocker : MonoBehaviour {
                 thisAceButton[i].enabled = false;
             }
         }
+    }
+
+    void OnDisable()
+    {
+        if (PlayerPrefs.GetInt(levelName,0)==1)
+            FbManager.count--;
     }
 }
