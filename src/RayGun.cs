@@ -21,7 +21,10 @@ public class RayGun : MonoBehaviour {
      // The bullet is spawned before the raycast, so both branches fire it.
      playerBullet _Bullet = Instantiate(Bullet,Gun.position,Gun.rotation);
     // Hits count only within 100 units and on mask layers.
-    if(Physics.Raycast(RaycastOrigin,out hit,100,mask))
+    bool onSight = Physics.Raycast(RaycastOrigin,out hit,100,mask);
+    if (AceEvents.isEnemyOnSight != null)
+        AceEvents.isEnemyOnSight(onSight, null);
+    if(onSight)
     {
         Debug.DrawLine(RaycastOrigin.origin,hit.point,Color.red,0.1f);
         _Bullet.FireBullet(hit.point);

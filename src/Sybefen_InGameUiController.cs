@@ -333,7 +333,7 @@ public class Sybefen_InGameUiController : MonoBehaviour
 		// The sender must pass the height as a boxed float, or this cast throws.
 		float height = (float)obj;//Get Current Height
 		// Result is kept between 0.089 and 0.938, the part of the slider used for height.
-		heightUi.value = Mathf.Clamp(height.Remap(2, 2, .089f, .938f), .089f, .938f);//Remap it and Clamp
+		heightUi.value = Mathf.Clamp(height.Remap(-2, 2, .089f, .938f), .089f, .938f);//Remap it and Clamp
 
 	}
 

@@ -127,19 +127,34 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void TheCrosshairTurnsRedAndGrowsWithAnEnemyInSightAndBlackAndSmallerWithout()
+    public void RayGunTurnsTheCrosshairRedAndLargerWithAnEnemyUnderItAndBlackAndNormalWithout()
     {
-        Image crosshair = LoadLevel().Hud.TargetImage;
+        LevelScene scene = LoadLevel();
+        Image crosshair = scene.Hud.TargetImage;
         StartGame();
-        SybefenEvents.isEnemyOnSight(true, null);
-        EngineHost.Run(2);
+        Assert.Equal(new Color(0, 0, 0, 0.5f), crosshair.color);
+        Assert.Equal(0.6f, crosshair.rectTransform.localScale.x, 2);
+
+        EngineHost.PointerDown(scene.Joystick, Vector2.zero);
+        EngineHost.Drag(scene.Joystick, new Vector2(0, 60));
+        EngineHost.Run(4);
         Assert.Equal(new Color(1, 0, 0, 0.5f), crosshair.color);
         Assert.Equal(0.8f, crosshair.rectTransform.localScale.x, 2);
-
-        SybefenEvents.isEnemyOnSight(false, null);
-        EngineHost.Run(2);
+        EngineHost.Run(7);
+        Assert.True(scene.Player.transform.position.z > scene.EnemyList[2].transform.position.z);
         Assert.Equal(new Color(0, 0, 0, 0.5f), crosshair.color);
         Assert.Equal(0.6f, crosshair.rectTransform.localScale.y, 2);
+    }
+
+    [Fact]
+    public void TheHeightSliderFollowsTheHelicoptersPitchBetweenItsEnds()
+    {
+        Slider height = LoadLevel().Hud.heightUi;
+        StartGame();
+        Assert.Equal(0.5135f, height.value, 3);
+        EngineHost.SetTilt(new Vector3(0, -0.8f, 0));
+        EngineHost.Run(3);
+        Assert.Equal(0.796f, height.value, 2);
     }
 
     [Fact]
