@@ -428,7 +428,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void GunControllerFiresPooledBulletsAndHomingMissilesAtThePlayer()
+    public void GunControllerFiresPooledBulletsAndHomingMissilesAtThePlayerAndAReusedMissileHomesAsAFreshOne()
     {
         GameObject player = Solid("Player", new Vector3(30, 0, 40));
         player.tag = "Player";
@@ -457,10 +457,17 @@ public class PlayTests : GameTest
         Assert.Single(Object.FindObjectsOfType<BulletController>());
         Assert.Equal("EnemyBullet", bullet.name);
         Assert.Equal(41, Vector3.Distance(bullet.transform.position, player.transform.position), 0);
-        Assert.InRange(Vector3.Distance(missile.transform.position, player.transform.position), 0, 28);
+        Vector3 firstFlight = missile.transform.position;
+        Assert.InRange(Vector3.Distance(firstFlight, player.transform.position), 0, 28);
         EngineHost.Collide(bullet, player);
         EngineHost.Collide(missile, player);
         Assert.False(bullet.activeSelf || missile.activeSelf);
+
+        EngineHost.Run(0.3f);
+        gun.FireMissile();
+        EngineHost.Run(0.3f);
+        Assert.True(missile.activeSelf);
+        Assert.InRange(Vector3.Distance(missile.transform.position, firstFlight), 0, 0.01f);
     }
 
     [Fact]

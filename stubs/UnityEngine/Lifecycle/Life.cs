@@ -189,9 +189,12 @@ namespace UnityEngine
                 Activate(c.m_go);
         }
 
-        // OnDisable on the live behaviours of g and its children; their coroutines stop.
+        // OnDisable on the live behaviours of g and its children; their coroutines stop and their
+        // bodies come to rest.
         static void Sleep(GameObject g)
         {
+            foreach (Rigidbody body in g.m_components.OfType<Rigidbody>())
+                body.velocity = body.angularVelocity = Vector3.zero;
             foreach (MonoBehaviour mb in Behaviours(g))
             {
                 Disable(mb);
