@@ -149,7 +149,9 @@ public class LevelScene
         Hud = hudObject.AddComponent<Sybefen_InGameUiController>();
         GameObject menu = Hud.HudMenu = Ui("HudMenu", hudObject);
         Hud.ScoreText = Text("Score", menu);
+        Hud.ScoreText.text = "0";
         Hud.CoinsText = Text("Coins", menu);
+        Hud.CoinsText.text = "0";
         Hud.MissionInfo = Text("MissionInfo", menu);
         Hud.DestroyEnemytext = Text("Destroyed", menu);
         Hud.TotalEnemiestext = Text("Total", menu);
@@ -165,7 +167,7 @@ public class LevelScene
         Hud.Missilefirefillimage = Image("MissileFill", menu);
         Hud.MissileCountText = Text("Missiles", menu);
         Hud.heightUi = Ui("Height", menu).AddComponent<Slider>();
-        Hud.OutOfMissionAreaDisplay = Ui("OutOfArea", menu);
+        Hud.OutOfMissionAreaDisplay = Ui("OutOfArea", menu, false);
         Hud.OutOfMissionAreaDisplaytext = Text("OutOfAreaTime", Hud.OutOfMissionAreaDisplay);
         Hud.HitTextParent = Ui("HitCount", menu);
         Hud.HitCounttext = Text("HitCountText", Hud.HitTextParent);

@@ -13,9 +13,9 @@ public static class Program
     const float FrameTime = 1f / 30f;
     static readonly Dictionary<string, string> shown = new Dictionary<string, string>();
 
-    public static int Main(string[] args)
+    public static int Main()
     {
-        string level = args.Length > 0 ? args[0] : "Level01";
+        const string level = "Level01";
         LevelScene.Register(level);
         EngineHost.SetTilt(new Vector3(0, -0.85f, 0));
         EngineHost.LoadScene(level);

@@ -5,6 +5,6 @@ public class ExampleLevelTest : GameTest
     [Fact]
     public void TheStartPlaysLevel01ToTheLevelFinishMenu()
     {
-        Assert.Equal(0, Program.Main(new string[0]));
+        Assert.Equal(0, Program.Main());
     }
 }

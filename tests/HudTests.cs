@@ -64,6 +64,7 @@ public class HudTests : GameTest
         Assert.Equal("kill 1 Enemies", hud.MissionTargetStatus.text);
         Assert.Equal("Enemies/1", hud.MissionInfo.text + hud.TotalEnemiestext.text);
         Assert.False(hud.DuelTaskTextInfo.activeSelf);
+        Assert.Equal("0 0", hud.ScoreText.text + " " + hud.CoinsText.text);
 
         Hit(scene.EnemyList[0]);
         Hit(scene.Player, "EnemyBullet");
