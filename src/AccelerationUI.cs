@@ -128,9 +128,9 @@ public class AccelerationUI : MonoBehaviour {
             }
 
         ));
-        // After HudTime seconds the HUD shows, this screen deactivates, and Accelui and blackbg
-        // are reactivated for the next showing.
-        StartCoroutine(AceHelper.waitThenCallback(HudTime, ()=>
+        // After HudTime seconds, and not before the start above, the HUD shows, this screen
+        // deactivates, and Accelui and blackbg are reactivated for the next showing.
+        StartCoroutine(AceHelper.waitThenCallback(Mathf.Max(HudTime, 1f), ()=>
 
 
 

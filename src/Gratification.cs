@@ -34,8 +34,8 @@ public class Gratification : MonoBehaviour {
 	void addText(System.Object obj, EventArgs args)
 	{
 		stringList.Add(obj.ToString());
-		// While a message is on screen, new ones only wait in the queue.
-		if (!onTweening) {
+		// While a message is on screen, or the next one is due, new ones only wait in the queue.
+		if (!onTweening && !IsInvoking("ShowText")) {
 			
 			ShowText();
 				

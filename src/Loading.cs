@@ -60,12 +60,12 @@ public class Loading : MonoBehaviour {
 
 		if (progressBallImage != null && async != null) {
 			// Scene loading reports at most 0.9 before activation, hence 0.9 as the top of the
-			// input range. Mathf.Ceil turns any fill above 0 into 1.
-			progressBallImage.fillAmount = Mathf.Ceil(ExtensionMethods.Remap (async.progress, 0f, 0.9f, 0, 1));
+			// input range.
+			progressBallImage.fillAmount = ExtensionMethods.Remap (async.progress, 0f, 0.9f, 0, 1);
 		}	
 
-		if (loadinTextCount != null && async != null) {
-			loadinTextCount.text = string.Empty + progressBallImage.fillAmount*100 + "%";
+		if (loadinTextCount != null && progressBallImage != null && async != null) {
+			loadinTextCount.text = string.Empty + Mathf.Ceil(progressBallImage.fillAmount*100) + "%";
 			
 		}
 	}

@@ -49,9 +49,8 @@ public class MissileController : MonoBehaviour
             }
             else
             {
-                // With no ray hit, the target is a point 500 units along forward measured from the
-                // world origin, not from the missile.
-                Target = myTransform.forward * 500;
+                // With no ray hit, the target is a point 500 units ahead of the missile.
+                Target = myTransform.position + myTransform.forward * 500;
             }
         }
         else

@@ -118,6 +118,7 @@ public class PlayerControl : MonoBehaviour
 		HealthController TempScript = GetComponent<HealthController>();
         TempScript.health = 1;
         TempScript.CaliculateHealthForPlayer();
+        PlayerisOutOfMission = 10;
         foreach (var item in Children)
         {
             if (item != transform)

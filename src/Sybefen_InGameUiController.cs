@@ -885,6 +885,7 @@ public class Sybefen_InGameUiController : MonoBehaviour
 	//When Mission Is Completed
 	void AfterPreMissionCompleted()
 	{
+		TouchToComplete = false;
 		PreMissionComplete.SetActive(false);//close
 		// Both end paths can run, so the game end menu is closed here before the level finish menu
 		// opens.

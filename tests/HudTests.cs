@@ -175,6 +175,14 @@ public class HudTests : GameTest
         Assert.False(hud.PreMissionComplete.activeSelf || hud.HudMenu.activeSelf);
         Assert.True(Blurred(scene));
         Assert.Equal(300, PlayerPrefs.GetInt("InGameScore"));
+
+        GameObject home = Make("homeButton", hud.LevelFinishMenu);
+        home.AddComponent<SybefenButton>();
+        EngineHost.PointerDown(home, Vector2.zero);
+        EngineHost.Tap();
+        EngineHost.Frame();
+        Assert.True(hud.LoadingMenu.activeSelf);
+        Assert.False(hud.LevelFinishMenu.activeSelf);
     }
 
     [Fact]

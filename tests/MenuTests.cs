@@ -124,7 +124,7 @@ public class MenuTests : GameTest
             splash.loadMenuLevel(button);
             splash.loadMenuLevel(0);
         }
-        EngineHost.Frame();
+        EngineHost.Run(0.1f);
 
         Assert.Equal("Menu", Active);
         Assert.Equal(1, menuBuilds);
@@ -165,7 +165,10 @@ public class MenuTests : GameTest
         Assert.Equal(new[] { "Tip A", "Tip B", "Tip C", "Tip A" }, tips);
         Assert.Equal("Loading", Active);
         Assert.Equal(0f, loading.progressBallImage.fillAmount);
-        EngineHost.Run(0.3f);
+        EngineHost.Run(0.3f, 0.1f);
+        Assert.Equal("50%", loading.loadinTextCount.text);
+        Assert.Equal(0.5f, loading.progressBallImage.fillAmount, 3);
+        EngineHost.Run(0.1f);
         Assert.Equal("Next", Active);
         Assert.Equal(1f, loading.progressBallImage.fillAmount);
         Assert.Equal("100%", loading.loadinTextCount.text);
@@ -343,6 +346,7 @@ public class MenuTests : GameTest
         ui.OnButtonPressed("70");
         Assert.Equal(new[] { true, false, false, true }, images());
 
+        ui.HudTime = 0.5f;
         EngineHost.PressKey(KeyCode.Space);
         EngineHost.Run(0.95f);
         Assert.Null(mode);

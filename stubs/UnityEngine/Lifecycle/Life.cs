@@ -449,6 +449,12 @@ namespace UnityEngine
             while (loads.Count > 0)
             {
                 var (index, op) = loads[0];
+                // A load spends a frame halfway before it can activate, so its progress is seen.
+                if (op.progress < 0.45f)
+                {
+                    op.progress = 0.45f;
+                    return;
+                }
                 if (!op.allowSceneActivation)
                 {
                     op.progress = 0.9f;
