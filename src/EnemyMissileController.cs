@@ -120,9 +120,11 @@ public class EnemyMissileController : MonoBehaviour
     {
         // Only a Player hit keeps infoCollision, so the hit event gets the contact point. Terrain,
         // water and destructible hits report a self-explosion at the missile's position.
-        infoCollision = Hit.collider.tag.Contains("Player") ? Hit : null;
         if (Hit.collider.tag.Contains("Player"))
+        {
+            infoCollision = Hit;
             ResetMissile();
+        }
         if (Hit.collider.tag.Contains("Terrain") || Hit.collider.tag.Contains("Water"))
         {
             infoCollision = null;
