@@ -32,7 +32,7 @@ public class GameController : MonoBehaviour
 
 	void Awake()
 	{
-		PlayerPosition =(GameObject)GameObject.Find("PlayerPosition");
+		PlayerPosition = GameObject.Find("PlayerPosition");
 		// This is the fallback aim point until OnEnable finds an EnemyShootTarget child on the
 		// player.
 		EnemyTarget=this.transform;
@@ -45,7 +45,7 @@ public class GameController : MonoBehaviour
 
         // GameObject.Find skips inactive objects, so Enemies_Parent must still be active here for
         // GameStart to activate it later.
-        EnemyParents =(GameObject) GameObject.Find("Enemies_Parent");
+        EnemyParents = GameObject.Find("Enemies_Parent");
         
         // The counters reset on every enable. This class only reads them.
         DestroyedEnemiesCount = 0;
@@ -72,7 +72,7 @@ public class GameController : MonoBehaviour
         // A Player-tagged object already in the scene is reused instead of spawning a new one.
         playerObj =GameObject.FindGameObjectWithTag("Player");
         if (playerObj == null)
-            playerObj =(GameObject)Instantiate(players[PlayerIndex]);
+            playerObj = Instantiate(players[PlayerIndex]);
 
        // This needs a PlayerPosition object in the scene, which Awake looks up.
        playerObj.transform.position = PlayerPosition.transform.position;
