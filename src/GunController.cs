@@ -41,9 +41,9 @@ using UnityEngine;
 
             foreach (Transform gunLocations in currentGunLocations)
             {
-                GameObject target = BulletPool.GetBulletObject();
+                GameObject bullet = BulletPool.GetBulletObject();
                 // An empty pool ends the volley, and the remaining barrels do not fire.
-                if (target == null)
+                if (bullet == null)
                     return;
                 else
                 {
@@ -51,13 +51,13 @@ using UnityEngine;
                     // Each shot yaws the barrel by a random amount up to 2 degrees either way for
                     // spread, and resets roll to 0.
                     gunLocations.localEulerAngles = new Vector3(gunLocations.localEulerAngles.x, UnityEngine.Random.Range(-2f, 2f), 0);
-                    BulletController bulletController = target.GetComponent<BulletController>();
+                    BulletController bulletController = bullet.GetComponent<BulletController>();
                     bulletController.goBullet(gunLocations.position, gunLocations.rotation, BulletStates.movement, bulletSpeed);
                     currentFireTime = Time.timeSinceLevelLoad;
                     // When a player transform is set, the bullet is turned toward it after
                     // goBullet.
                     if (PlayerTransfrom)
-                        target.transform.LookAt(PlayerTransfrom);
+                        bullet.transform.LookAt(PlayerTransfrom);
                 }
             }
 
@@ -77,18 +77,18 @@ using UnityEngine;
             foreach (Transform gunLocations in currentGunLocations)
             {
 
-                GameObject target = MissilePool.GetBulletObject();
-                if (target == null)
+                GameObject missile = MissilePool.GetBulletObject();
+                if (missile == null)
                     return;
                 else
                 {
                     // The missile is activated and positioned before StartMissile, which pushes it
                     // along transform.forward.
-                    target.SetActive(true);
-                    target.transform.position = (gunLocations.position);
-                    target.transform.rotation = (gunLocations.rotation);
-                    EnemyMissileController bulletController = target.GetComponent<EnemyMissileController>();
-                    bulletController.StartMissile();
+                    missile.SetActive(true);
+                    missile.transform.position = gunLocations.position;
+                    missile.transform.rotation = gunLocations.rotation;
+                    EnemyMissileController missileController = missile.GetComponent<EnemyMissileController>();
+                    missileController.StartMissile();
                     
                 }
             }
