@@ -154,7 +154,7 @@ public class EnemyMissileController : MonoBehaviour
         }
         // The missile is parked at the origin and deactivated so the pool can reuse it.
         transform.position = Vector3.zero;
-        transform.rotation = Quaternion.Euler(0, 0, 0);
+        transform.rotation = Quaternion.identity;
         gameObject.SetActive(false);
 
     }

@@ -144,7 +144,7 @@ public class MissileController : MonoBehaviour
         // Parking at the origin and clearing the timer and the proximity flag gets the missile
         // ready for its next launch.
         myTransform.position = Vector3.zero;
-        myTransform.rotation = Quaternion.Euler(0, 0, 0);
+        myTransform.rotation = Quaternion.identity;
         gameObject.SetActive(false);
         elapse_time = 0.0f;
         isNearToPlayer = false;
