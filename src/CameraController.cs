@@ -17,7 +17,7 @@ public class CameraController : MonoBehaviour
     // Use this for initialization
     void  Start()
     {
-        CamTrans = FindObjectOfType<Camera>().GetComponent<Transform>();
+        CamTrans = FindObjectOfType<Camera>().transform;
         thisTrans = transform;
 
     }

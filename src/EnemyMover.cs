@@ -36,7 +36,7 @@ public class EnemyMover : MonoBehaviour
             StartCoroutine(AceHelper.waitThenCallback(2,()=> { RigidBody.constraints =RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePosition; }));
             // The waypoint parent is raised 3 units above the tank's local height. This needs at
             // least one waypoint.
-            Transform ParentWayPoints = wayPoints[0].parent.transform;
+            Transform ParentWayPoints = wayPoints[0].parent;
             ParentWayPoints.localPosition = new Vector3(ParentWayPoints.localPosition.x, thisTrans.localPosition.y+3, ParentWayPoints.localPosition.z);
         }
         for (int ii = 0; ii <= wayPoints.Length - 1; ii++)
@@ -100,22 +100,20 @@ public class EnemyMover : MonoBehaviour
     void OnDrawGizmos()
     {
 
-        Transform[] wayPointList = wayPoints;
-
-        if (wayPointList.Length < 2)
+        if (wayPoints.Length < 2)
         {
 			return;
         }
 
         // Start Point
-        Vector3 prev = wayPointList[0].position;
+        Vector3 prev = wayPoints[0].position;
 
-        for (int ii = 0; ii < wayPointList.Length; ii++)
+        for (int ii = 0; ii < wayPoints.Length; ii++)
         {
 
 
 
-            Vector3 next = wayPointList[ii].position;
+            Vector3 next = wayPoints[ii].position;
 
 
             float mag = (next - prev).magnitude;

@@ -188,7 +188,6 @@ public class HealthController : MonoBehaviour
                 if (OnDestructableExplosion != null)
                     OnDestructableExplosion(transform.position, null);
 
-                DestroyedObj = null;
                 Destroy(DestroyedObject, 10);
             }
 

@@ -56,7 +56,7 @@ public class MissileController : MonoBehaviour
         else
         {
             // Throws if no object carries the EnemyShootTarget tag.
-            Target = GameObject.FindGameObjectWithTag("EnemyShootTarget").GetComponent<Transform>().position;
+            Target = GameObject.FindGameObjectWithTag("EnemyShootTarget").transform.position;
         }
 
 
