@@ -28,15 +28,15 @@ public class AccelerationUI : MonoBehaviour {
     BlurOptimized blurScript;
 
     void Awake()
-    {foreach(var mat in blackbg.GetComponentsInChildren<Image>())
+    {foreach(var image in blackbg.GetComponentsInChildren<Image>())
        {
            // Clears the background alpha almost at once, then fades it to 0.6 over one second in
            // unscaled time.
-           mat.CrossFadeAlpha(0,0.01f,true);
+           image.CrossFadeAlpha(0,0.01f,true);
        } 
-       foreach(var mat in blackbg.GetComponentsInChildren<Image>())
+       foreach(var image in blackbg.GetComponentsInChildren<Image>())
        {
-           mat.CrossFadeAlpha(0.6f,1,true);
+           image.CrossFadeAlpha(0.6f,1,true);
        } 
     }
     void OnEnable()
@@ -112,9 +112,9 @@ public class AccelerationUI : MonoBehaviour {
           // display.
           slideTweener.tweenFinish = new Vector3(Screen.width*1.5f,0,0);
           slideTweener.beginTween(); 
-        foreach(var mat in blackbg.GetComponentsInChildren<Image>())
+        foreach(var image in blackbg.GetComponentsInChildren<Image>())
          {
-            mat.CrossFadeAlpha(0,0.9f,true);
+            image.CrossFadeAlpha(0,0.9f,true);
          } 
         // After one second, just past the 0.9 s fade, the game starts in the chosen mode and the
         // start UI is hidden.
